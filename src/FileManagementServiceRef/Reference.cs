@@ -73,6 +73,61 @@ namespace VALBENO.FileUpdator.FileManagementServiceRef {
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
         VALBENO.FileUpdator.FileManagementServiceRef.IsDataUploadedResponse IsDataUploaded(VALBENO.FileUpdator.FileManagementServiceRef.IsDataUploadedRequest request);
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.0")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://fileservice.example/")]
+    public partial class FileVersionTable {
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=0)]
+        public string[] FilePathList { get; set; }
+        
+        [System.Xml.Serialization.XmlArrayAttribute(Order=1)]
+        public System.DateTime[] TimeVersionList { get; set; }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="DownloadFilesZip", WrapperNamespace="http://fileservice.example/", IsWrapped=true)]
+    public partial class DownloadFilesZipRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://fileservice.example/", Order=0)]
+        public string[] filePaths;
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="DownloadFilesZipResponse", WrapperNamespace="http://fileservice.example/", IsWrapped=true)]
+    public partial class DownloadFilesZipResponse {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://fileservice.example/", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
+        public byte[] DownloadFilesZipResult;
+    }
+    
+    public partial class DownloadFileRequest { }
+    public partial class DownloadFileResponse { }
+    public partial class DownloadFileZipRequest { }
+    public partial class DownloadFileZipResponse { }
+    public partial class UploadFileRequest { }
+    public partial class UploadFileResponse { }
+    public partial class IsDataUploadedRequest { }
+    public partial class IsDataUploadedResponse { }
+    public partial class FileContent { }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class FileManagementServiceSoapClient : System.ServiceModel.ClientBase<VALBENO.FileUpdator.FileManagementServiceRef.FileManagementServiceSoap> {
+        
+        public FileManagementServiceSoapClient() {
+        }
+        
+        public VALBENO.FileUpdator.FileManagementServiceRef.FileVersionTable GetFileVersionTable() {
+            return base.Channel.GetFileVersionTable();
+        }
+        
+        public byte[] DownloadFilesZip(string[] filePaths) {
+            VALBENO.FileUpdator.FileManagementServiceRef.DownloadFilesZipRequest inValue = new VALBENO.FileUpdator.FileManagementServiceRef.DownloadFilesZipRequest();
+            inValue.filePaths = filePaths;
+            return base.Channel.DownloadFilesZip(inValue).DownloadFilesZipResult;
+        }
+    }
 }
 
 namespace VALBENO.FileUpdator.ValbenoBaseSvcRef {
@@ -101,5 +156,18 @@ namespace VALBENO.FileUpdator.ValbenoBaseSvcRef {
         [System.ServiceModel.OperationContractAttribute(Action="http://fileservice.example/FitProductStepRecord", ReplyAction="*")]
         [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
         bool FitProductStepRecord(System.Guid sessionId);
+    }
+    
+    public partial class StringTable { }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class ValbenoBaseServiceSoapClient : System.ServiceModel.ClientBase<VALBENO.FileUpdator.ValbenoBaseSvcRef.ValbenoBaseServiceSoap> {
+        
+        public ValbenoBaseServiceSoapClient() {
+        }
+        
+        public void ClientExceptionReport(System.Guid sessionId, string exception) {
+            base.Channel.ClientExceptionReport(sessionId, exception);
+        }
     }
 }
