@@ -30,6 +30,8 @@ namespace VALBENO.FileUpdator.BLL
             {
                 foreach (Process proc in procs)
                     proc.Kill();
+                for (int i = 0; i < 50 && !procs.All(proc => proc.HasExited); ++i)
+                    Thread.Sleep(100);
                 if (procs.All(proc => proc.HasExited)) return true;
                 BRMessageBox.Show("应用程序未终止，更新失败");
             }
