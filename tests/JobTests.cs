@@ -103,7 +103,7 @@ namespace VALBENO.FileUpdator.Tests
 
             RunUpdater("VALBENO", "OK");
             Assert.Contains("FaultException", File.ReadAllText(Directory.GetFiles(Path.Combine(_program, "Log")).Single()));
-            WaitFor(() => _serviceOutput.ToString().Contains("ClientExceptionReport"));
+            WaitFor(() => ServiceOutput.Contains("ClientExceptionReport"));
             Assert.False(File.Exists(_mainLog));
         }
 
@@ -126,7 +126,7 @@ namespace VALBENO.FileUpdator.Tests
             RunUpdater("VALBENO", "OK");
             Assert.False(Directory.Exists(log));
             Thread.Sleep(500);
-            Assert.DoesNotContain("ClientExceptionReport", _serviceOutput.ToString());
+            Assert.DoesNotContain("ClientExceptionReport", ServiceOutput);
         }
 
         public void Dispose()
@@ -134,6 +134,11 @@ namespace VALBENO.FileUpdator.Tests
             foreach (Process process in Process.GetProcessesByName(AppHelper.MAIN_EXECUTABLE_NAME).Append(_serviceProcess))
                 process?.Kill();
             Directory.Delete(_root, true);
+        }
+
+        private string ServiceOutput
+        {
+            get { lock (_serviceOutput) return _serviceOutput.ToString(); }
         }
 
         private void ServiceFile(string path, string text)
