@@ -18,10 +18,7 @@ namespace VALBENO.FileUpdator.Models
             var filePathList = remote.FilePathList.ToList();
             FileVersionTable local = new FileVersionTable();
             foreach (var filePath in filePathList)
-            {
-                string ttt = BRCrypter.Encrypt(remote.TimeVersionList[filePathList.IndexOf(filePath)].ToString("yyyy-MM-dd HH:mm:ss.fff"));
-                local[filePath] = ttt;
-            }
+                local[filePath] = BRCrypter.Encrypt(remote.TimeVersionList[filePathList.IndexOf(filePath)].ToString("yyyy-MM-dd HH:mm:ss.fff"));
             return local;
         }
 
