@@ -60,13 +60,13 @@ namespace VALBENO.FileUpdator.IO
                 {
                     XmlNode nodeFileVersion = xmlDoc.CreateElement("FileVersion");
 
-                    XmlAttribute attributeFilePath = xmlDoc.CreateAttribute("FilePath");
-                    attributeFilePath.Value = filePath;
-                    nodeFileVersion.Attributes?.Append(attributeFilePath);
+                    XmlAttribute attribute = xmlDoc.CreateAttribute("FilePath");
+                    attribute.Value = filePath;
+                    nodeFileVersion.Attributes?.Append(attribute);
 
-                    attributeFilePath = xmlDoc.CreateAttribute("Version");
-                    attributeFilePath.Value = fileVersionTable[filePath];
-                    nodeFileVersion.Attributes?.Append(attributeFilePath);
+                    attribute = xmlDoc.CreateAttribute("Version");
+                    attribute.Value = fileVersionTable[filePath];
+                    nodeFileVersion.Attributes?.Append(attribute);
 
                     nodeFileVersionTable.AppendChild(nodeFileVersion);
                 }
